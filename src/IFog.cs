@@ -1,0 +1,8 @@
+/// <summary>
+/// Lets Editor switch fog effects on and off without knowing which fog it holds.
+/// </summary>
+public interface IFog
+{
+    void EnableFog();
+    void DisableFog();
+}
