@@ -1,4 +1,3 @@
-using Assets.Scripts.Behaviours;
 using UnityEngine;
 using UnityEngine.UI;
 
