@@ -26,7 +26,7 @@ public class Ender : MonoBehaviour {
             if(SuccessScreenManager.MaxLvlDone < SuccessScreenManager.CurrentLevel)
             {
                 SuccessScreenManager.MaxLvlDone = SuccessScreenManager.CurrentLevel;
-                File.WriteAllText(Application.persistentDataPath + "\\save.txt", SuccessScreenManager.MaxLvlDone.ToString());
+                File.WriteAllText(Application.persistentDataPath + "/save.txt", SuccessScreenManager.MaxLvlDone.ToString());
             }
             Application.LoadLevel("SuccessScene");
 		}

@@ -26,9 +26,9 @@ public class MainMenuManager : MonoBehaviour {
 
     private void Load()
     {
-        if (File.Exists(Application.persistentDataPath + "\\save.txt"))
+        if (File.Exists(Application.persistentDataPath + "/save.txt"))
         {
-            string readFile = File.ReadAllText(Application.persistentDataPath + "\\save.txt");
+            string readFile = File.ReadAllText(Application.persistentDataPath + "/save.txt");
             // A file that does not hold a whole number makes int.Parse throw.
             SuccessScreenManager.MaxLvlDone = int.Parse(readFile);
         }
