@@ -111,5 +111,6 @@ public class CameraMovement : MonoBehaviour
     void DisableMove()
     {
         disabledMove = true;
+        disabledMovementCounter = 0;
     }
 }
