@@ -23,6 +23,7 @@ public class InGameMenuManager : MonoBehaviour {
     }
     public void ReturnToMenu()
     {
+        GlobalLevelManager.changeToPreviousLvl();
     }
 
 
