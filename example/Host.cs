@@ -81,7 +81,7 @@ public static class Host
         planet.AddComponent<Rigidbody2D>();
         Circle(planet, 1, false);
         GameObject field = Make("GravityField", planet, 0, 0, "GravityField");
-        field.AddComponent<PlanetGravity>().weightInMillions = 3000;
+        field.AddComponent<PlanetGravity>().weightInMillions = 11000;
         Circle(field, 6, true);
 
         GameObject obstacles = Make("Obstacles", null, 0, 0);

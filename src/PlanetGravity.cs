@@ -32,7 +32,7 @@ public class PlanetGravity : MonoBehaviour
                 Vector2 position = GetPositionVector();
                 float gravityForce = GetGravityForce(position);
                 rocket.GetComponent<RocketMovement>()
-                        .accumulateVector(gravityForce * (position));
+                        .accumulateVector(gravityForce * (position.normalized));
             }
     }
 

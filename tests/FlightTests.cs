@@ -19,6 +19,18 @@ public class FlightTests : GameTest
         Assert.NotEqual(upright, Find("RocketSprite").transform.rotation);
         FramesWhileIn("Level_1", 200);
         Assert.Equal("SuccessScene", Application.loadedLevelName);
+
+        // The pull falls off with the square of the distance: twice as far, a quarter as strong.
+        Assert.Equal(4, Pull(2) / Pull(4), 1);
+    }
+
+    private static float Pull(float distance)
+    {
+        Load("Level_1");
+        Place("Planet", distance, -5);
+        PressEditor();
+        Frames(3);
+        return Rocket.GetComputedVector().magnitude;
     }
 
     [Fact]
