@@ -45,14 +45,14 @@ public class CameraMovement : MonoBehaviour
 
                 if (touchZero.phase == TouchPhase.Moved && touchOne.phase == TouchPhase.Moved)
                 {
-                    // Despite its name, this holds the current distance vector between the
-                    // fingers; the next vector is the one from the previous frame.
-                    Vector2 prevTouchDeltaPos = touchZero.position - touchOne.position;
+                    // This holds the current distance vector between the fingers; the next
+                    // vector is the one from the previous frame.
+                    Vector2 touchDeltaPosition = touchZero.position - touchOne.position;
 
-                    Vector2 touchDeltaPosition = (touchZero.position - touchZero.deltaPosition)
+                    Vector2 prevTouchDeltaPos = (touchZero.position - touchZero.deltaPosition)
                             - (touchOne.position - touchOne.deltaPosition);
                     // Find the magnitude of the vector (the distance) between the touches in each frame.
-                    float diff = (prevTouchDeltaPos.magnitude - touchDeltaPosition.magnitude) * zoomSpeed;
+                    float diff = (touchDeltaPosition.magnitude - prevTouchDeltaPos.magnitude) * zoomSpeed;
                     // bounds.z caps the size at half of the map's smaller side.
                     if (GetComponent<Camera>().orthographicSize - diff < bounds.z)
                     {
