@@ -20,8 +20,7 @@ public class PlanetMover : MonoBehaviour
             if (this.GetComponent<Collider2D>() == Physics2D.OverlapPoint(new Vector2(touchPos.x, touchPos.y)))
             {
                 GameObject.Find("Main Camera").GetComponent<CameraMovement>().SendMessage("DisableMove", SendMessageOptions.DontRequireReceiver);
-                GameObject selectedObj = this.GetComponent<Collider2D>().gameObject;
-                selectedObj.transform.position = new Vector3(touchPos.x, touchPos.y, touchPos.z);
+                this.transform.position = touchPos;
             }
         }
     }
