@@ -82,7 +82,7 @@ public class AcidFogController : MonoBehaviour, IFog
     public void ResetDurability()
     {
         RocketMovement movement = rocket.GetComponent<RocketMovement>();
-        progressBar.GetComponent<ProgressBarBehaviour>().Value = 100;
+        progressBar.GetComponent<ProgressBarBehaviour>().Value = RocketMovement.MAX_DURABILITY;
         movement.ResetDurability();
     }
 
