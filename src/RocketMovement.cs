@@ -28,7 +28,7 @@ public class RocketMovement : MonoBehaviour
     /// </summary>
     private Vector2 computed;
     /// <summary>
-    /// Determines if m ovement is enabled
+    /// Determines if movement is enabled
     /// </summary>
     private bool movementEnabled;
     private bool paused;
